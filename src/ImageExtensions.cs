@@ -1,0 +1,24 @@
+using System.Collections;
+using UnityEngine.UI;
+using UnityEngine;
+
+public static class ImageExtensions {
+
+    /// <summary>
+    /// Changes alpha in 10 steps, each waiting duration / 10. The last step sets from + 0.9 × (to −
+    /// from), so a fade from 0 to 1 ends at 0.9.
+    /// </summary>
+    public static IEnumerator ShowCorotine(this Image image, float duration, float from, float to) {
+        int step = 10;
+        for (int i = 0; i < step; i++) {
+            float alpha = Mathf.Lerp(from, to, i / (float)step);
+            SetWhiteOutAlpha(image, alpha);
+            yield return new WaitForSeconds(duration / step);
+        }
+    }
+
+    private static void SetWhiteOutAlpha(Image image, float alpha) {
+        Color color = image.color;
+        image.color = new Color(color.r, color.g, color.b, alpha);;
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// ステージ1開始クラス
+/// </summary>
+public class StartStage : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject m_stageCommonPrefab;
+    [SerializeField]
+    private GameObject m_tutorialPrefab;
+    [SerializeField]
+    private GameObject m_wallPrefab;
+
+
+    // Use this for initialization
+    void Start()
+    {
+        GameObject stageCommon = GameObject.Instantiate(m_stageCommonPrefab);
+        GameObject stageTutorial = GameObject.Instantiate(m_tutorialPrefab);
+        GameObject wall = GameObject.Instantiate(m_wallPrefab);
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
