@@ -25,25 +25,29 @@ public class GameManager : MonoBehaviour {
         scoreGuage = FindObjectOfType<UIScoreGauge>();
 		soundManager = FindObjectOfType<SoundManager>();
 
-        // Enemies and stage stay inactive until the tutorial calls back.
+        var em = FindObjectOfType<EnemyManager>();
+        var stage = FindObjectOfType<Stage>();
+        System.Action startShots = () => {
+            em.gameObject.SetActive(true);
+            stage.gameObject.SetActive(true);
+            tutorial.gameObject.SetActive(false);
+
+            // FindObjectsOfType returns only active objects, so the stage has to be turned
+            // back on before shots are looked up.
+            var shots = FindObjectsOfType<Shot>();
+            foreach (var shot in shots) {
+                shot.StartRoutine(em);
+            }
+        };
+
+        // Enemies and stage stay inactive until the tutorial calls back; without the tutorial
+        // the shots start at once.
         if (isNeedTutirual) {
-            var em = FindObjectOfType<EnemyManager>();
-            var stage = FindObjectOfType<Stage>();
             em.gameObject.SetActive(false);
             stage.gameObject.SetActive(false);
-
-            tutorial.ShowTutorial(() => {
-                em.gameObject.SetActive(true);
-                stage.gameObject.SetActive(true);
-                tutorial.gameObject.SetActive(false);
-
-                // FindObjectsOfType returns only active objects, so the stage has to be turned
-                // back on before shots are looked up.
-                var shots = FindObjectsOfType<Shot>();
-                foreach (var shot in shots) {
-                    shot.StartRoutine(em);
-                }
-            });
+            tutorial.ShowTutorial(startShots);
+        } else {
+            startShots();
         }
     }
 

@@ -36,9 +36,7 @@ public class StorySceneManager : MonoBehaviour
 		for (var i = 0; i < this.firstMessage.Length; i++)
 		{
 			yield return new WaitForSeconds(0.1f);
-			// Take(i) stops one character short, so the last character of each message is never
-			// typed.
-			var text = new string(this.firstMessage.Take(i).ToArray());
+			var text = new string(this.firstMessage.Take(i + 1).ToArray());
 			this.text.text = CreateAppendText(text, widthLength, heightLength);
 		}
 		yield return new WaitForSeconds(0.2f);
@@ -48,7 +46,7 @@ public class StorySceneManager : MonoBehaviour
 		for (var i = 0; i < this.secondMessage.Length; i++)
 		{
 			yield return new WaitForSeconds(0.1f);
-			var text = new string(this.secondMessage.Take(i).ToArray());
+			var text = new string(this.secondMessage.Take(i + 1).ToArray());
 			this.text.text = CreateAppendText(text, widthLength2, heightLength2);
 		}
 

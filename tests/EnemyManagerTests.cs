@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,9 +7,6 @@ using Xunit;
 
 public class EnemyManagerTests
 {
-    static void Set(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-
     static EnemyManager SetOut(int poolSize)
     {
         Engine.RegisterScene("EnemyManagerTest", () =>
@@ -18,11 +14,11 @@ public class EnemyManagerTests
             var ball = new GameObject("Ball", typeof(SpriteRenderer), typeof(CircleCollider2D), typeof(Ball));
             Engine.MakePrefab(ball);
             var manager = new GameObject("EnemyManager").AddComponent<EnemyManager>();
-            Set(manager, "ballPrefab", ball.GetComponent<Ball>());
-            Set(manager, "poolSize", poolSize);
-            Set(manager, "redSprite", new Sprite { name = "red" });
-            Set(manager, "blueSprite", new Sprite { name = "blue" });
-            Set(manager, "greenSprite", new Sprite { name = "green" });
+            Scenes.Set(manager, "ballPrefab", ball.GetComponent<Ball>());
+            Scenes.Set(manager, "poolSize", poolSize);
+            Scenes.Set(manager, "redSprite", new Sprite { name = "red" });
+            Scenes.Set(manager, "blueSprite", new Sprite { name = "blue" });
+            Scenes.Set(manager, "greenSprite", new Sprite { name = "green" });
         });
         Engine.Start("EnemyManagerTest");
         return Object.FindObjectOfType<EnemyManager>();

@@ -216,8 +216,6 @@ namespace UnityEngine
     {
         public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-
-        internal override string Shows() => Engine.Format($" anchors {anchorMin.x:0.00},{anchorMin.y:0.00}-{anchorMax.x:0.00},{anchorMax.y:0.00}");
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
