@@ -155,13 +155,13 @@ public class Ball : MonoBehaviour {
         if (term > 0) {
             // 現在の方向と旋回後の目標角度（方向）を比較し，
             // 目標角度が＋なら右回りに，−ならば左回りで旋回させる
-            float diff = this.direction - direction;
+            float diff = direction - this.direction;
             while (diff > 180) diff -= 360;
             while (diff < -180) diff += 360;
             // diff has been wrapped into -180..180 so the turn takes the shorter way; for example,
             // 350 becomes -10.
             turnAddition = diff / term;
-            turnTarget = -direction;
+            turnTarget = direction;
         } else {
             this.direction = direction;
             dirtyVelocity = true;

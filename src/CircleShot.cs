@@ -59,9 +59,9 @@ public class CircleShot : Shot
                 );
                 if (enemyManager != null && enemyManager.isActiveAndEnabled)
                 {
-                    // Every ball in a ring shares one firing direction; the ring shape comes only
-                    // from the position offsets.
-                    enemyManager.FireShot(powerType, transform.position + localpos, direction + angle, speed);
+                    // Each ball leaves in its own direction, 360 / numBalls degrees apart, the
+                    // whole ring turned by direction + angle.
+                    enemyManager.FireShot(powerType, transform.position + localpos, direction + angle + (float)i / (float)numBalls * 360, speed);
                 }
             }
             // count rings in total, e.g. 10 rings at 0.1 s take about 1 s.
