@@ -145,6 +145,7 @@ public class SceneTests
         Assert.Equal((-2, 5, -2), (gauges[PowerType.RED].value, gauges[PowerType.BLUE].value, gauges[PowerType.GREEN].value));
         Assert.False(ball.gameObject.activeSelf);
         Assert.Contains("sound se_maoudamashii_system35", output.ToString());
+        Assert.Equal(1, player.GetComponentInChildren<ParticleSystem>().particleCount);
     }
 
     [Fact]
@@ -162,6 +163,7 @@ public class SceneTests
         Assert.False(player.GetComponent<Renderer>().enabled);
         Assert.Equal(player.transform.position, GameObject.Find("God").transform.position);
         Assert.Empty(Object.FindObjectsOfType<Ball>());
+        Assert.True(GameObject.Find("ResultParticle").GetComponent<ParticleSystem>().isPlaying);
         Assert.Contains("sound se_maoudamashii_effect11", output.ToString());
         Assert.Equal((100, 80, 90), (PlayData.GetPlayData()[PowerType.RED], PlayData.GetPlayData()[PowerType.GREEN], PlayData.GetPlayData()[PowerType.BLUE]));
         AssertLoadsAfter(7.5f, "GameResult");
@@ -211,6 +213,7 @@ public class SceneTests
         Engine.Start("GameResult");
         Feed("wait 1.1");
         Assert.Equal("GameOver 化け物になった。", TextOf("MessageTitleText").text);
+        Assert.Equal("汝のような凡愚にはその醜い姿が相応しい。", TextOf("MessageText").text);
         Feed("wait 5");
         Assert.Equal("Title", Engine.SceneName);
         Assert.Empty(PlayData.GetClearStageIdList());
