@@ -165,7 +165,8 @@ public class SceneTests
         Assert.Empty(Object.FindObjectsOfType<Ball>());
         Assert.True(GameObject.Find("ResultParticle").GetComponent<ParticleSystem>().isPlaying);
         Assert.Contains("sound se_maoudamashii_effect11", output.ToString());
-        Assert.Equal((100, 80, 90), (PlayData.GetPlayData()[PowerType.RED], PlayData.GetPlayData()[PowerType.GREEN], PlayData.GetPlayData()[PowerType.BLUE]));
+        var stored = PlayData.GetPlayData();
+        Assert.Equal((100, 80, 90), (stored[PowerType.RED], stored[PowerType.GREEN], stored[PowerType.BLUE]));
         AssertLoadsAfter(7.5f, "GameResult");
     }
 

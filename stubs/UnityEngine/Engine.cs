@@ -111,7 +111,7 @@ namespace UnityEngine
         static IEnumerable<Component> Components() => SceneObjects().SelectMany(g => g.components);
 
         internal static IEnumerable<T> Find<T>() where T : Object =>
-            SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>();
+            Components().Where(c => c.gameObject.activeInHierarchy).OfType<T>();
 
         static IEnumerable<GameObject> Tree(GameObject g) =>
             new[] { g }.Concat(g.transform.children.SelectMany(t => Tree(t.gameObject)));
