@@ -5,13 +5,13 @@ using UnityEngine;
 public static class ImageExtensions {
 
     /// <summary>
-    /// Changes alpha in 10 steps, each waiting duration / 10. The last step sets from + 0.9 × (to −
-    /// from), so a fade from 0 to 1 ends at 0.9.
+    /// Changes alpha in 10 steps, each waiting duration / 10. The last step sets to, so a fade from
+    /// 0 to 1 ends at 1.
     /// </summary>
     public static IEnumerator ShowCorotine(this Image image, float duration, float from, float to) {
         int step = 10;
         for (int i = 0; i < step; i++) {
-            float alpha = Mathf.Lerp(from, to, i / (float)step);
+            float alpha = Mathf.Lerp(from, to, (i + 1) / (float)step);
             SetWhiteOutAlpha(image, alpha);
             yield return new WaitForSeconds(duration / step);
         }

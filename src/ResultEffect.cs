@@ -38,9 +38,9 @@ public class ResultEffect : MonoBehaviour {
         yield return new WaitForSeconds(0.2f);
         this.particleSystem.gameObject.SetActive(false);
 
-        // Fade-out starts at alpha 1.0 and stops at 0.1; the last step sets 1 - 9/10.
+        // Fade-out lowers alpha 0.9, 0.8 … 0.0, ending fully clear.
         for (int i = 0; i < step; i++) {
-            SetWhiteOutAlpha(1f - (i / (float)step));
+            SetWhiteOutAlpha(1f - ((i + 1) / (float)step));
             yield return new WaitForSeconds(0.08f);
         }
 
