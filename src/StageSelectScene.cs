@@ -20,7 +20,7 @@ public class StageSelectScene : MonoBehaviour
     /// <summary>
     /// ステージ名表示
     /// </summary>
-    private Text[] uiStages = new Text[5];
+    private Text[] uiStages = new Text[StageCount];
     /// <summary>
     /// 矢印
     /// </summary>
@@ -47,7 +47,7 @@ public class StageSelectScene : MonoBehaviour
     /// <summary>
     /// ステージとチェック用bool
     /// </summary>
-    private bool[] stageSelectable = new bool[5];
+    private bool[] stageSelectable = new bool[StageCount];
     /// <summary>
     /// カーソル位置
     /// </summary>
@@ -124,7 +124,7 @@ public class StageSelectScene : MonoBehaviour
                     cursorPointIndex--;
                     if (cursorPointIndex < 0)
                     {
-                        cursorPointIndex = 4;
+                        cursorPointIndex = StageCount - 1;
                     }
                     if (stageSelectable[cursorPointIndex])
                     {
@@ -142,7 +142,7 @@ public class StageSelectScene : MonoBehaviour
                 while (true)
                 {
                     cursorPointIndex++;
-                    if (cursorPointIndex >= 5)
+                    if (cursorPointIndex >= StageCount)
                     {
                         cursorPointIndex = 0;
                     }
