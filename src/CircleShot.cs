@@ -51,7 +51,7 @@ public class CircleShot : Shot
             {
                 // Balls are spread evenly round the circle: with 6 balls, offsets at 0, 60, 120 …
                 // 300 degrees.
-                var rad = (float)i / (float)numBalls * 360 * Mathf.Deg2Rad;
+                var rad = (float)i / numBalls * 360 * Mathf.Deg2Rad;
                 var localpos = new Vector3(
                     radius * Mathf.Cos(rad),
                     radius * Mathf.Sin(rad),
@@ -61,7 +61,7 @@ public class CircleShot : Shot
                 {
                     // Each ball leaves in its own direction, 360 / numBalls degrees apart, the
                     // whole ring turned by direction + angle.
-                    enemyManager.FireShot(powerType, transform.position + localpos, direction + angle + (float)i / (float)numBalls * 360, speed);
+                    enemyManager.FireShot(powerType, transform.position + localpos, direction + angle + (float)i / numBalls * 360, speed);
                 }
             }
             // count rings in total, e.g. 10 rings at 0.1 s take about 1 s.

@@ -110,7 +110,7 @@ public class StageSelectScene : MonoBehaviour
                 audioDecision.Play();
                 stageDecided = true;
                 // Relies on Stage001 … Stage005 being consecutive in SceneNo.
-                nextScene = (SceneControll.SceneNo)((int)(SceneControll.SceneNo.Stage001) + cursorPointIndex);
+                nextScene = SceneControll.SceneNo.Stage001 + cursorPointIndex;
                 // Stored id is 1-based, one more than the cursor index.
                 PlayData.PutPlayingStageId(cursorPointIndex + 1);
                 StartCoroutine(SceneTransition());

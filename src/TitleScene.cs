@@ -26,7 +26,7 @@ public class TitleScene : SceneBase
 	{
 		for (var i = 0; i < stepCount; i++)
 		{
-			var alpha = (float)i / (float)stepCount;
+			var alpha = (float)i / stepCount;
 			text.color = new Color(text.color.r, text.color.g, text.color.b, alpha);
 			// Waits a fixed 0.1s per step; stepDuration is not used here.
 			yield return new WaitForSeconds(0.1f);

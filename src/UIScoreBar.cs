@@ -17,7 +17,7 @@ public class UIScoreBar : MonoBehaviour
 			this.m_value = value;
 			// Scale by m_max so a full value fills only half the circle, e.g. 50 of 100 gives
 			// 0.25.
-			this.m_circleGauge.fillAmount = (float)m_value / (float)this.m_maxValue * this.m_max;
+			this.m_circleGauge.fillAmount = (float)m_value / this.m_maxValue * this.m_max;
 		}
 	}
 
