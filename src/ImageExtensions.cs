@@ -19,6 +19,6 @@ public static class ImageExtensions {
 
     private static void SetWhiteOutAlpha(Image image, float alpha) {
         Color color = image.color;
-        image.color = new Color(color.r, color.g, color.b, alpha);;
+        image.color = new Color(color.r, color.g, color.b, alpha);
     }
 }

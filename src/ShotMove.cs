@@ -40,8 +40,7 @@ public class ShotMove : MonoBehaviour
 
     void MoveTask()
     {
-        var now = Time.timeSinceLevelLoad;
-        var nowtime = now - startTime;
+        var nowtime = Time.timeSinceLevelLoad - startTime;
 
         // Past the time limit the Lerp ratio exceeds 1, but Vector3.Lerp clamps to the target
         // anyway.
@@ -64,8 +63,7 @@ public class ShotMove : MonoBehaviour
 
     void MoveBackTask()
     {
-        var now = Time.timeSinceLevelLoad;
-        var nowtime = now - startTime;
+        var nowtime = Time.timeSinceLevelLoad - startTime;
 
         if (nowtime > time)
         {

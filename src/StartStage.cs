@@ -16,9 +16,9 @@ public class StartStage : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        GameObject stageCommon = GameObject.Instantiate(m_stageCommonPrefab);
-        GameObject stageTutorial = GameObject.Instantiate(m_tutorialPrefab);
-        GameObject wall = GameObject.Instantiate(m_wallPrefab);
+        GameObject.Instantiate(m_stageCommonPrefab);
+        GameObject.Instantiate(m_tutorialPrefab);
+        GameObject.Instantiate(m_wallPrefab);
 
     }
 
