@@ -12,12 +12,12 @@ public static class ImageExtensions {
         int step = 10;
         for (int i = 0; i < step; i++) {
             float alpha = Mathf.Lerp(from, to, (i + 1) / (float)step);
-            SetWhiteOutAlpha(image, alpha);
+            SetAlpha(image, alpha);
             yield return new WaitForSeconds(duration / step);
         }
     }
 
-    private static void SetWhiteOutAlpha(Image image, float alpha) {
+    private static void SetAlpha(Image image, float alpha) {
         Color color = image.color;
         image.color = new Color(color.r, color.g, color.b, alpha);
     }

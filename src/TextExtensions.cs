@@ -12,12 +12,12 @@ public static class TextExtensions {
         int step = 10;
         for (int i = 0; i < step; i++) {
             float alpha = Mathf.Lerp(from, to, (i + 1) / (float)step);
-            SetWhiteOutAlpha(text, alpha);
+            SetAlpha(text, alpha);
             yield return new WaitForSeconds(duration / step);
         }
     }
 
-    private static void SetWhiteOutAlpha(Text text, float alpha) {
+    private static void SetAlpha(Text text, float alpha) {
         Color color = text.color;
         text.color = new Color(color.r, color.g, color.b, alpha);
     }
